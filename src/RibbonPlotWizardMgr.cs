@@ -16,9 +16,9 @@ namespace WpfPLConSep
         public RibbonPlotWizardMgr()
         {
             _pwrParser = new PWRParser();
-            // The helper wizard is made from a fixed COM class id. It is only used to test each
-            // plot type for data, so the caller's wizard is never touched by that test.
-            _tempWizard = (CHWizardPlot)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("25471305-53D0-4CDC-A7BB-2AD070019BAB")));
+            // The helper wizard is the host's wizard plot class, made here. It is only used to test
+            // each plot type for data, so the caller's wizard is never touched by that test.
+            _tempWizard = new CHWizardPlot();
             Initialize();
         }
 
@@ -144,6 +144,7 @@ namespace WpfPLConSep
         private IHWizardPlot _wizardPlot = null;
         private Assembly _asm = null;
         private IHWizardPlot _tempWizard = null;
+        private PWRParser _pwrParser = null;
 
         /// <summary>
         /// The order matters: Initialize pairs index 0 with Temperature, 1 with LiquidComposition

@@ -190,6 +190,7 @@ namespace WpfPLConSep
                 // The unit is stored without checking; values outside R, F, C and K pass through
                 // to UpdateWizardData.
                 _currentTempUnit = sValue;
+                UpdateWizardData();
             }
         }
 
@@ -243,6 +244,7 @@ namespace WpfPLConSep
         #region Private methods
         #endregion
         #region Private variables
+        private WpfPlotwizard.PlotwizardHelper _help;
         private IHNode _context;
         private IHWizardPlot _wizardPlot;
         private string _currentPresUnit;

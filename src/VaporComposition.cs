@@ -202,6 +202,7 @@ namespace WpfPLConSep
         #region Private methods
         #endregion
         #region Private variables
+        private WpfPlotwizard.PlotwizardHelper _help;
         private IHNode _context;
         private IHWizardPlot _wizardPlot;
         private string _currentPresUnit;
