@@ -76,11 +76,9 @@ namespace BelneLia.LanroVex.Happ
         /// <summary>
         /// Sets the value of the node at the path, making the nodes on the way that are missing.
         /// </summary>
-        public HNode Set(string path, string value)
+        public void Set(string path, string value)
         {
-            HNode node = Walk(path, true);
-            node.Value = value;
-            return node;
+            Walk(path, true).Value = value;
         }
 
         private HNode Walk(string path, bool create)
