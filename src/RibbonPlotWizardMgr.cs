@@ -93,7 +93,9 @@ namespace WpfPLConSep
             // second manager from adding the same types twice.
             _lspwrTypes.Clear();
 
-            _pwrParser.ParsePwrFile(re, ref _lspwrTypes);
+            // Disposing the reader also closes the resource stream, even when parsing throws.
+            using (re)
+                _pwrParser.ParsePwrFile(re, ref _lspwrTypes);
             _dicTagIdToPlotType = new Dictionary<string, IRibbonPlotWizardType>();
             for(int i = 0; i < _lspwrTypes.Count; ++i)
             {
