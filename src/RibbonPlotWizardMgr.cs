@@ -99,25 +99,21 @@ namespace WpfPLConSep
             _dicTagIdToPlotType = new Dictionary<string, IRibbonPlotWizardType>();
             for(int i = 0; i < _lspwrTypes.Count; ++i)
             {
-                IRibbonPlotWizardType plotType;
-                string _sTag = _lspwrTypes[i].TagId;
+                string sTag = _lspwrTypes[i].TagId;
                 // Only tags equal to one of the three supportedTypes get a handler. Any other tag
                 // from the config stays in the list but has no dictionary entry. A repeated
                 // supported tag throws on Add.
-                if (_sTag == supportedTypes[0])
+                if (sTag == supportedTypes[0])
                 {
-                    plotType = new Temperature();
-                    _dicTagIdToPlotType.Add(_sTag, plotType);
+                    _dicTagIdToPlotType.Add(sTag, new Temperature());
                 }
-                else if (_sTag == supportedTypes[1])
+                else if (sTag == supportedTypes[1])
                 {
-                    plotType = new LiquidComposition();
-                    _dicTagIdToPlotType.Add(_sTag, plotType);
+                    _dicTagIdToPlotType.Add(sTag, new LiquidComposition());
                 }
-                else if (_sTag == supportedTypes[2])
+                else if (sTag == supportedTypes[2])
                 {
-                    plotType = new VaporComposition();
-                    _dicTagIdToPlotType.Add(_sTag, plotType);
+                    _dicTagIdToPlotType.Add(sTag, new VaporComposition());
                 }
             }
         }
