@@ -85,7 +85,7 @@ namespace WpfPLConSep
         {
             _asm = Assembly.GetExecutingAssembly();
             string configFile = "WpfPLConSep.Text.ConSeppwr.txt";
-            Stream configStream = Assembly.GetExecutingAssembly().GetManifestResourceStream(configFile);
+            Stream configStream = _asm.GetManifestResourceStream(configFile);
             // The embedded config resource is the only source of plot types. If its name does not
             // match the manifest name, the stream is null and the reader throws here.
             StreamReader re = new StreamReader(configStream);
