@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
-using System.Linq.Expressions;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using BelneLia.LanroVex.Localization.WpfPlotWizards;
